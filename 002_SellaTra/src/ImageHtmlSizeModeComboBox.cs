@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+using Bririrex.Data;
+
+namespace SellaTra
+{
+    public class ImageHtmlSizeModeComboBox : ComboBox
+    {
+        EImageSizeMode m_sizeMoveValue = EImageSizeMode.Tile;
+
+        public ImageHtmlSizeModeComboBox()
+            : base()
+        {
+            this.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.SizeModeValue = EImageSizeMode.Tile;
+        }
+
+        public EImageSizeMode SizeModeValue
+        {
+            get { return m_sizeMoveValue; }
+            set
+            {
+                m_sizeMoveValue = value;
+                try
+                {
+                    // Selected index equals the enum's numeric value, so item order must match the
+                    // enum; an out-of-range index is ignored and the field keeps the value anyway.
+                    this.SelectedIndex = (int)value;
+                }
+                catch { }
+            }
+        }
+    }
+}
