@@ -266,6 +266,19 @@ namespace Bririrex.UI
                         OnDataChanged();
                     }
                     break;
+                case Keys.Delete:
+                    // Mono's DataGridView deletes the selected rows without raising
+                    // UserDeletedRow, so their notes go here; UserDeletedRow then finds them gone.
+                    if (Data == null)
+                    {
+                        return;
+                    }
+                    foreach (DataGridViewRow selected in dataGridView.SelectedRows)
+                    {
+                        Data.Notes.Remove((Note)selected.Tag);
+                    }
+                    OnDataChanged();
+                    break;
             }
         }
 

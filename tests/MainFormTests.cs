@@ -1,0 +1,174 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Bririrex.Data;
+using SellaTra.Properties;
+using Xunit;
+
+namespace SellaTra.Tests
+{
+    public class MainFormTests
+    {
+        /// <summary>
+        /// Opens the main window on a green 400×300 picture with the given notes, as Program does.
+        /// </summary>
+        internal static MainForm Start(params Note[] notes)
+        {
+            var image = new Bitmap(400, 300);
+            using (var g = Graphics.FromImage(image))
+            {
+                g.Clear(Color.Lime);
+            }
+            var form = new MainForm(image);
+            form.m_data.Notes.AddRange(notes);
+            form.m_gridView.UpdateView();
+            form.Show();
+            return form;
+        }
+
+        internal static DataGridView Grid(MainForm form)
+        {
+            return (DataGridView)form.m_gridView.Controls[0];
+        }
+
+        /// <summary>
+        /// Raises a control's protected On* method, as a user's mouse or key would.
+        /// </summary>
+        internal static void Raise(Control control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null)
+                .Invoke(control, new object[] { e });
+        }
+
+        internal static void Drag(MainForm form, Point from, Point to)
+        {
+            var panel = form.m_imagePanel;
+            Raise(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, panel.LocalToClientX(from.X), panel.LocalToClientY(from.Y), 0));
+            Raise(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, panel.LocalToClientX(to.X), panel.LocalToClientY(to.Y), 0));
+            Raise(panel, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, panel.LocalToClientX(to.X), panel.LocalToClientY(to.Y), 0));
+        }
+
+        static void Type(DataGridView grid, int row, int column, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.NotifyCurrentCellDirty(true);
+        }
+
+        static string[] Names(MainForm form)
+        {
+            return form.m_data.Notes.ConvertAll(note => note.Name).ToArray();
+        }
+
+        [Fact]
+        public void StartShowsThePictureAndTheNotesOnOneNotedData()
+        {
+            var form = Start(new Note { Name = "a" });
+
+            Assert.Same(form.m_data, form.m_imagePanel.Data);
+            Assert.Same(form.m_data, form.m_gridView.Data);
+            Assert.Equal(new Size(400, 300), form.m_data.Image.Size);
+            Assert.Equal("a", Grid(form).Rows[0].Cells[0].Value);
+            Assert.Equal(Settings.Default.NoteItemBackgroundColor.ToArgb(), form.m_imagePanel.NoteItemBackgroundColor.ToArgb());
+            form.Close();
+        }
+
+        [Theory]
+        [InlineData(PictureBoxSizeMode.Normal)]
+        [InlineData(PictureBoxSizeMode.AutoSize)]
+        [InlineData(PictureBoxSizeMode.StretchImage)]
+        [InlineData(PictureBoxSizeMode.CenterImage)]
+        [InlineData(PictureBoxSizeMode.Zoom)]
+        public void EachSizeModeDrawsThePictureWithTheMarkerOnItsNote(PictureBoxSizeMode mode)
+        {
+            var saved = Settings.Default.ImagePanelSizeMode;
+            Settings.Default.ImagePanelSizeMode = mode;
+            var form = Start(new Note { Position = new Point(200, 150) });
+            Settings.Default.ImagePanelSizeMode = saved;
+            var panel = form.m_imagePanel;
+            var shot = new Bitmap(panel.Width, panel.Height);
+            panel.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+
+            // A marker's corner, clear of its number, and a spot of the picture away from it.
+            var corner = shot.GetPixel(panel.LocalToClientX(200) - panel.NoteItemWidth / 2 + 2, panel.LocalToClientY(150) - panel.NoteItemHeight / 2 + 2);
+            Assert.Equal(panel.NoteItemBackgroundColor.ToArgb(), corner.ToArgb());
+            Assert.Equal(Color.Lime.ToArgb(), shot.GetPixel(panel.LocalToClientX(100), panel.LocalToClientY(75)).ToArgb());
+            form.Close();
+        }
+
+        [Fact]
+        public void DraggingAMarkerMovesItsNoteInTheGrid()
+        {
+            var form = Start(new Note { Position = new Point(50, 50) });
+
+            Drag(form, new Point(50, 50), new Point(123, 87));
+
+            Assert.Equal(new Point(123, 87), form.m_data.Notes[0].Position);
+            Assert.Equal("123", Grid(form).Rows[0].Cells[2].Value);
+            Assert.Equal("87", Grid(form).Rows[0].Cells[3].Value);
+            form.Close();
+        }
+
+        [Fact]
+        public void EditingACellChangesTheNoteAndRepaintsThePanel()
+        {
+            var form = Start(new Note { Name = "a", Position = new Point(10, 20) });
+            var grid = Grid(form);
+            int paints = 0;
+            Application.DoEvents();
+            form.m_imagePanel.Paint += (s, e) => paints++;
+
+            Type(grid, 0, 2, "120");
+            Assert.True(grid.EndEdit());
+            Application.DoEvents();
+            Assert.Equal(new Point(120, 20), form.m_data.Notes[0].Position);
+            Assert.True(paints > 0);
+
+            // X that is not an integer keeps the editor open and the note where it was.
+            Type(grid, 0, 2, "abc");
+            Assert.False(grid.EndEdit());
+            Assert.True(grid.IsCurrentCellInEditMode);
+            Assert.Equal(new Point(120, 20), form.m_data.Notes[0].Position);
+            grid.CancelEdit();
+            form.Close();
+        }
+
+        [Fact]
+        public void TypingIntoTheLastRowAddsANote()
+        {
+            var form = Start(new Note { Name = "a" });
+            var grid = Grid(form);
+
+            Type(grid, 1, 0, "b");
+            grid.EndEdit();
+
+            Assert.Equal(new[] { "a", "b" }, Names(form));
+            Assert.Same(form.m_data.Notes[1], grid.Rows[1].Tag);
+            Assert.True(grid.Rows[2].IsNewRow);
+            form.Close();
+        }
+
+        [Fact]
+        public void InsertAndDeleteOnASelectedRowChangeTheNotes()
+        {
+            var form = Start(new Note { Name = "a" }, new Note { Name = "b" }, new Note { Name = "c" });
+            var grid = Grid(form);
+
+            grid.ClearSelection();
+            grid.Rows[1].Selected = true;
+            Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Insert));
+            Assert.Equal(new[] { "a", null, "b", "c" }, Names(form));
+            Assert.Same(form.m_data.Notes[2], grid.Rows[2].Tag);
+
+            grid.ClearSelection();
+            grid.Rows[2].Selected = true;
+            Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Equal(new[] { "a", null, "c" }, Names(form));
+            Assert.Equal(4, grid.Rows.Count);
+            Assert.Same(form.m_data.Notes[2], grid.Rows[2].Tag);
+            form.Close();
+        }
+    }
+}
