@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -10,11 +12,25 @@ namespace SellaTra.Tests
 {
     public class MainFormTests
     {
+        static readonly string s_settingsFolder = Path.Combine(Path.GetTempPath(), "SellaTra.Tests." + Process.GetCurrentProcess().Id);
+
+        static MainFormTests()
+        {
+            // Mono keeps user settings under XDG_DATA_HOME: the tests keep theirs apart.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", s_settingsFolder);
+        }
+
         /// <summary>
-        /// Opens the main window on a green 400×300 picture with the given notes, as Program does.
+        /// Opens the main window on a green 400×300 picture with the given notes, as Program does,
+        /// as on a first start: no settings saved yet.
         /// </summary>
         internal static MainForm Start(params Note[] notes)
         {
+            if (Directory.Exists(s_settingsFolder))
+            {
+                Directory.Delete(s_settingsFolder, true);
+            }
+            Settings.Default.Reload();
             var image = new Bitmap(400, 300);
             using (var g = Graphics.FromImage(image))
             {
@@ -35,7 +51,7 @@ namespace SellaTra.Tests
         /// <summary>
         /// Raises a control's protected On* method, as a user's mouse or key would.
         /// </summary>
-        internal static void Raise(Control control, string method, EventArgs e)
+        internal static void Raise(object control, string method, EventArgs e)
         {
             control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null)
                 .Invoke(control, new object[] { e });
@@ -83,10 +99,8 @@ namespace SellaTra.Tests
         [InlineData(PictureBoxSizeMode.Zoom)]
         public void EachSizeModeDrawsThePictureWithTheMarkerOnItsNote(PictureBoxSizeMode mode)
         {
-            var saved = Settings.Default.ImagePanelSizeMode;
-            Settings.Default.ImagePanelSizeMode = mode;
             var form = Start(new Note { Position = new Point(200, 150) });
-            Settings.Default.ImagePanelSizeMode = saved;
+            form.m_sizeModeComboBox.SelectedIndex = (int)mode;
             var panel = form.m_imagePanel;
             var shot = new Bitmap(panel.Width, panel.Height);
             panel.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
@@ -169,6 +183,88 @@ namespace SellaTra.Tests
             Assert.Equal(4, grid.Rows.Count);
             Assert.Same(form.m_data.Notes[2], grid.Rows[2].Tag);
             form.Close();
+        }
+
+        [Fact]
+        public void ColourBoxesRepaintTheMarkers()
+        {
+            var form = Start();
+
+            form.m_backgroundColorTextBox.Text = "#112233";
+            form.m_foregroundColorTextBox.Text = "Red";
+
+            Assert.Equal(Color.FromArgb(0x11, 0x22, 0x33).ToArgb(), form.m_imagePanel.NoteItemBackgroundColor.ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), form.m_imagePanel.NoteItemForegroundColor.ToArgb());
+            form.Close();
+        }
+
+        [Fact]
+        public void FontDialogApplyChangesTheBoxAndTheMarkerFont()
+        {
+            var form = Start();
+            var dialog = (FontDialog)typeof(FontTextBox).GetField("m_fontDialog", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(form.m_fontTextBox);
+            Assert.True(dialog.ShowApply);
+
+            dialog.Font = new Font(FontFamily.GenericSansSerif, 14);
+            Raise(dialog, "OnApply", EventArgs.Empty);
+
+            Assert.Equal(FontFamily.GenericSansSerif.Name + ", 14pt", form.m_fontTextBox.Text);
+            Assert.Equal(14, form.m_imagePanel.Font.SizeInPoints);
+            form.Close();
+        }
+
+        [Fact]
+        public void MarkerSizeAndSnapToGridFollowTheirControls()
+        {
+            var form = Start(new Note { Position = new Point(50, 50) });
+
+            form.m_noteItemWidthUpDown.IntValue = 30;
+            form.m_gridWidthUpDown.IntValue = 10;
+            form.m_gridHeightUpDown.IntValue = 10;
+            form.m_snapToGridCheckBox.Checked = true;
+            Drag(form, new Point(50, 50), new Point(123, 87));
+
+            Assert.Equal(30, form.m_imagePanel.NoteItemWidth);
+            Assert.Equal(new Point(120, 80), form.m_data.Notes[0].Position);
+            form.Close();
+        }
+
+        [Fact]
+        public void PickedHtmlImageSizeModeReachesTheSetting()
+        {
+            var form = Start();
+            Assert.Equal(EImageSizeMode.Percent, form.m_imageSizeModeComboBox.SizeModeValue);
+
+            form.m_imageSizeModeComboBox.SelectedIndex = (int)EImageSizeMode.Tile;
+            Assert.Equal(EImageSizeMode.Tile, form.m_imageSizeModeComboBox.SizeModeValue);
+            form.Close();
+            Assert.Equal(EImageSizeMode.Tile, Settings.Default.ImageSizeMode);
+        }
+
+        [Fact]
+        public void OptionsAreKeptAcrossStarts()
+        {
+            // First start: the defaults; closing with no change keeps them, colours included.
+            Start().Close();
+            Settings.Default.Reload();
+            var form = new MainForm(null);
+            Assert.Equal(Color.White.ToArgb(), form.m_foregroundColorTextBox.TargetColor.ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), form.m_imagePanel.NoteItemBackgroundColor.ToArgb());
+
+            form.m_noteItemHeightUpDown.IntValue = 30;
+            form.m_sizeModeComboBox.SelectedIndex = (int)PictureBoxSizeMode.Zoom;
+            form.m_backgroundColorTextBox.Text = "78,240,31";
+            form.Show();
+            form.Close();
+            Settings.Default.Reload();
+
+            form = new MainForm(null);
+            Assert.Equal(30, form.m_imagePanel.NoteItemHeight);
+            Assert.Equal(PictureBoxSizeMode.Zoom, form.m_imagePanel.SizeMode);
+            Assert.Equal(Color.FromArgb(78, 240, 31).ToArgb(), form.m_imagePanel.NoteItemBackgroundColor.ToArgb());
+            Assert.Equal(Color.White.ToArgb(), form.m_imagePanel.NoteItemForegroundColor.ToArgb());
+            form.Dispose();
         }
     }
 }

@@ -37,6 +37,7 @@ namespace SellaTra
             this.m_fontDialog = new System.Windows.Forms.FontDialog();
             this.SuspendLayout();
 
+            this.m_fontDialog.ShowApply = true;
             this.m_fontDialog.Apply += new EventHandler(m_fontDialog_Apply);
             this.ReadOnly = true;
             this.DoubleClick += FontTextBox_DoubleClick;

@@ -16,7 +16,8 @@ namespace SellaTra
 
         public EImageSizeMode SizeModeValue
         {
-            get { return m_sizeMoveValue; }
+            // The user's choice is the selected index; with nothing selected the stored value stands.
+            get { return this.SelectedIndex < 0 ? m_sizeMoveValue : (EImageSizeMode)this.SelectedIndex; }
             set
             {
                 m_sizeMoveValue = value;
