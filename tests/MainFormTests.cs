@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Drawing;
@@ -128,23 +129,26 @@ namespace SellaTra.Tests
         [Fact]
         public void EditingACellChangesTheNoteAndRepaintsThePanel()
         {
-            var form = Start(new Note { Name = "a", Position = new Point(10, 20) });
+            var form = Start(new Note { Name = "b" }, new Note { Name = "a", Position = new Point(10, 20) });
             var grid = Grid(form);
             int paints = 0;
             Application.DoEvents();
             form.m_imagePanel.Paint += (s, e) => paints++;
+            // Sorted by name, as a click on the header does: row 0 holds the second note.
+            grid.Sort(grid.Columns[0], ListSortDirection.Ascending);
 
             Type(grid, 0, 2, "120");
             Assert.True(grid.EndEdit());
             Application.DoEvents();
-            Assert.Equal(new Point(120, 20), form.m_data.Notes[0].Position);
+            Assert.Equal(new Point(120, 20), form.m_data.Notes[1].Position);
+            Assert.Equal(new[] { "b", "a" }, Names(form));
             Assert.True(paints > 0);
 
             // X that is not an integer keeps the editor open and the note where it was.
             Type(grid, 0, 2, "abc");
             Assert.False(grid.EndEdit());
             Assert.True(grid.IsCurrentCellInEditMode);
-            Assert.Equal(new Point(120, 20), form.m_data.Notes[0].Position);
+            Assert.Equal(new Point(120, 20), form.m_data.Notes[1].Position);
             grid.CancelEdit();
             form.Close();
         }
@@ -182,6 +186,13 @@ namespace SellaTra.Tests
             Assert.Equal(new[] { "a", null, "c" }, Names(form));
             Assert.Equal(4, grid.Rows.Count);
             Assert.Same(form.m_data.Notes[2], grid.Rows[2].Tag);
+
+            // Sorted by name, row 0 holds "c": the blank note goes in above it.
+            grid.Sort(grid.Columns[0], ListSortDirection.Descending);
+            grid.ClearSelection();
+            grid.Rows[0].Selected = true;
+            Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Insert));
+            Assert.Equal(new[] { "a", null, null, "c" }, Names(form));
             form.Close();
         }
 
@@ -227,6 +238,11 @@ namespace SellaTra.Tests
 
             Assert.Equal(30, form.m_imagePanel.NoteItemWidth);
             Assert.Equal(new Point(120, 80), form.m_data.Notes[0].Position);
+
+            // A grid of no height snaps nothing.
+            form.m_imagePanel.GridHeight = 0;
+            Drag(form, new Point(120, 80), new Point(133, 97));
+            Assert.Equal(new Point(133, 97), form.m_data.Notes[0].Position);
             form.Close();
         }
 

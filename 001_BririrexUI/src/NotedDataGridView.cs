@@ -169,9 +169,8 @@ namespace Bririrex.UI
                 row.Tag = note;
                 Data.Notes.Insert(e.RowIndex, note);
             }
-            // Reads the note by index, not by Tag, so this relies on row order and note order
-            // matching.
-            SyncNoteToRow(Data.Notes[e.RowIndex], row);
+            // Reads the note through the row's Tag, which still holds after the user sorts the rows.
+            SyncNoteToRow((Note)row.Tag, row);
             OnDataChanged();
         }
 
@@ -255,8 +254,11 @@ namespace Bririrex.UI
                         }
                         // SelectedRows is empty unless whole rows are selected, for example
                         // through the row header; in that case Insert does nothing. The note goes
-                        // into the list before its row, and UpdateView then fills the row's cells.
-                        int row = dataGridView.SelectedRows[0].Index;
+                        // into the list before the selected row's note (at the end for the
+                        // placeholder), also after the user sorts the rows, and UpdateView then
+                        // fills the row's cells.
+                        var selectedRow = dataGridView.SelectedRows[0];
+                        int row = selectedRow.IsNewRow ? Data.Notes.Count : Data.Notes.IndexOf((Note)selectedRow.Tag);
                         var note = new Note();
                         OnBeforeDataAdd(note);
                         Data.Notes.Insert(row, note);

@@ -397,7 +397,7 @@ namespace Bririrex.UI
             // keeping the grab offset.
             int x = ClientToLocalX(e.X);
             int y = ClientToLocalY(e.Y);
-            if (SnapToGrid && GridWidth != 0)
+            if (SnapToGrid && GridWidth != 0 && GridHeight != 0)
             {
                 // Integer division truncates toward zero. With a grid of 8, 13 becomes 8 and -5
                 // becomes 0.
