@@ -5,7 +5,7 @@ namespace SellaTra
 {
     public class ImageHtmlSizeModeComboBox : ComboBox
     {
-        EImageSizeMode m_sizeMoveValue = EImageSizeMode.Tile;
+        EImageSizeMode m_sizeModeValue = EImageSizeMode.Tile;
 
         public ImageHtmlSizeModeComboBox()
             : base()
@@ -17,10 +17,10 @@ namespace SellaTra
         public EImageSizeMode SizeModeValue
         {
             // The user's choice is the selected index; with nothing selected the stored value stands.
-            get { return this.SelectedIndex < 0 ? m_sizeMoveValue : (EImageSizeMode)this.SelectedIndex; }
+            get { return this.SelectedIndex < 0 ? m_sizeModeValue : (EImageSizeMode)this.SelectedIndex; }
             set
             {
-                m_sizeMoveValue = value;
+                m_sizeModeValue = value;
                 try
                 {
                     // Selected index equals the enum's numeric value, so item order must match the
